@@ -118,6 +118,7 @@ public class GameManager : MonoBehaviour
 		// reload.
 		once = true;
 		togel = true;
+		Time.timeScale = 1;
 		ArrowFired = false;
 		AudioPlay = true;
 		// Returns 0 when no high score has been saved yet.
@@ -873,7 +874,7 @@ public class GameManager : MonoBehaviour
 				break;
 				
 			case "EscapePanel":
-				// Pausing-type panels freeze time. Only Resume puts timeScale back to 1.
+				// Pausing-type panels freeze time. Resume, or a new Start, puts timeScale back to 1.
 				Time.timeScale = 0;
 				GamePanel.SetActive(false);
 				EscapePanel.SetActive(true);
