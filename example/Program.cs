@@ -50,7 +50,10 @@ public static class Example
 			PlayerLoop.Frame (FrameTime);
 	}
 
-	/// <summary>One typed line. A press, or a slider moved, takes one frame.</summary>
+	/// <summary>
+	/// One typed line. A press, or a slider moved, takes one frame; when that frame loads a scene, the
+	/// new scene's first frame runs too, as the player sees it before the next press.
+	/// </summary>
 	public static void Run (string line)
 	{
 		var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
@@ -83,12 +86,15 @@ public static class Example
 			button.m.Invoke (button.b, button.m.GetParameters ().Select ((p, i) => Convert.ChangeType (words[i + 1], p.ParameterType, CultureInfo.InvariantCulture)).ToArray ());
 			break;
 		}
+		var scene = PlayerLoop.Objects;
 		Frames (1);
+		if (PlayerLoop.Objects != scene)
+			Frames (1);
 	}
 
 	static MonoBehaviour[] Behaviours () { return Object.FindObjectsOfType<MonoBehaviour> (); }
 
-	/// <summary>The loaded scene, its active panels and icons, the placed targets, every Text, and the level's state.</summary>
+	/// <summary>The loaded scene, its active panels and icons, the placed targets, every Text, Slider and Scrollbar, and the level's state.</summary>
 	static void Show ()
 	{
 		Console.WriteLine ("scene: " + PlayerLoop.SceneName);
@@ -99,6 +105,10 @@ public static class Example
 			Console.WriteLine ("target: " + target.name + " at " + target.transform.position);
 		foreach (var text in Object.FindObjectsOfType<Text> ())
 			Console.WriteLine (text.gameObject.name + ": " + text.text);
+		foreach (var slider in Object.FindObjectsOfType<Slider> ())
+			Console.WriteLine (slider.gameObject.name + ": " + slider.value);
+		foreach (var scrollbar in Object.FindObjectsOfType<Scrollbar> ())
+			Console.WriteLine (scrollbar.gameObject.name + ": " + scrollbar.value);
 		if (manager is GameManager game)
 			Console.WriteLine ("player at " + game.player.transform.position + ", ammo " + game.WeaponFire.ammo + ", Timer " + game.Timer);
 	}

@@ -145,7 +145,7 @@ public class LevelTests : Play
 		Frames (100 * 60);
 		Assert.Equal (new[] { "SessionCompletePanel" }, Shown (game));
 		Assert.Equal (("YOUR SCORES : 25", "HIGH SCORE : 25"), (game.EScoreText.text, game.HighScoreText.text));
-		Run ("NextSession", "frames 1");
+		Run ("NextSession");
 		game = Find<GameManager> ();
 		Assert.Equal (2, MenuManager.EndlessNo);
 		Assert.Equal (game.PlayerSpawnPoint[2].transform.position, game.player.transform.position);
@@ -178,15 +178,15 @@ public class LevelTests : Play
 		Assert.Equal (11, game.WeaponFire.ammo);
 		Assert.Equal (1, Printed ("open https://play.google.com/store/apps/developer?id=Sample+Studio+Works"));
 		Assert.Equal (1, Printed ("open https://play.google.com/store/apps/details?id=com.samplestudio.realshooting.archery3d.free"));
-		Run ("Restart", "frames 1");
+		Run ("Restart");
 		Assert.Equal ((23, 10), (LevelSelection.LevelSelected, Find<GameManager> ().WeaponFire.ammo));
 		Find<GameManager> ().AddScore (40);
-		Run ("wait 1", "next", "frames 1");
+		Run ("wait 1", "next");
 		Assert.Equal (new[] { "S2LevelSelectionpanel" }, Shown (Find<MenuManager> ()));
 		Assert.True (Find<LevelSelection> ().S2Level[3].activeSelf);
 		Assert.Equal ((2, 0), (Printed ("ad: UnityHeyzapAdmob"), Printed ("ad: HeyzapUnityAdmob")));
 		Level (22);
-		Run ("Menu", "frames 1");
+		Run ("Menu");
 		Assert.Equal (new[] { "MenuPanel" }, Shown (Find<MenuManager> ()));
 		Assert.Equal (1, Printed ("ad: HeyzapUnityAdmob"));
 	}
@@ -197,7 +197,7 @@ public class LevelTests : Play
 		Level (12);
 		Frames (32 * 60);
 		Assert.Equal (0, Time.timeScale);
-		Run ("Restart", "frames 1");
+		Run ("Restart");
 		var game = Find<GameManager> ();
 		var timer = game.Timer;
 		Frames (60);

@@ -91,7 +91,6 @@ public class MenuTests : Play
 		Assert.Equal ((0, 1, true), (LevelSelection.LevelSelected, MenuManager.EndlessNo, MenuManager.Endless));
 		Assert.Equal (1, Printed ("ad: HeyzapUnityAdmob"));
 		Assert.Equal (1, Printed ("analytics: Arcade Level"));
-		Frames (1);
 		var game = Find<GameManager> ();
 		Assert.Equal (game.PlayerSpawnPoint[1].transform.position, game.player.transform.position);
 		Assert.Equal (game.S2BullEyeSwawnpoint[5].transform.position, GameObject.Find ("Stand(Clone)").transform.position);
