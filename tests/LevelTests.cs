@@ -55,7 +55,7 @@ public class LevelTests : Play
 		var game = Level (11);
 		game.inputControlScript.fireHold = true;
 		Frames (200);
-		Assert.Equal ((10, 5f, 12f), (game.WeaponFire.ammo, MathF (game.Force.value), MathF (game.Power.value)));
+		Assert.Equal ((10, 5f, 12f), (game.WeaponFire.ammo, Rounded (game.Force.value), Rounded (game.Power.value)));
 		Assert.True (game.FireButton.activeSelf);
 		Frames (201);
 		Assert.Equal ((9, 0f, false), (game.WeaponFire.ammo, game.Force.value, game.inputControlScript.fireHold));
@@ -66,7 +66,7 @@ public class LevelTests : Play
 		Assert.Equal (8, game.WeaponFire.ammo);
 	}
 
-	static float MathF (float f) { return System.MathF.Round (f, 2); }
+	static float Rounded (float f) { return System.MathF.Round (f, 2); }
 
 	[Fact]
 	public void G3_HudShowsTimeScoreAndTargets ()
