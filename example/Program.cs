@@ -94,7 +94,7 @@ public static class Example
 
 	static MonoBehaviour[] Behaviours () { return Object.FindObjectsOfType<MonoBehaviour> (); }
 
-	/// <summary>The loaded scene, its active panels and icons, the placed targets, every Text, Slider and Scrollbar, and the level's state.</summary>
+	/// <summary>The loaded scene, its active panels and icons, the placed targets, the shown level buttons and locks, every enabled Text, Slider and Scrollbar, and the level's state.</summary>
 	static void Show ()
 	{
 		Console.WriteLine ("scene: " + PlayerLoop.SceneName);
@@ -103,7 +103,12 @@ public static class Example
 		Console.WriteLine ("active: " + string.Join (", ", shown.Select (o => o.name)));
 		foreach (var target in PlayerLoop.Objects.Where (o => o.name.EndsWith ("(Clone)")))
 			Console.WriteLine ("target: " + target.name + " at " + target.transform.position);
-		foreach (var text in Object.FindObjectsOfType<Text> ())
+		var levels = Object.FindObjectOfType<LevelSelection> ();
+		if (levels)
+			foreach (var row in typeof (LevelSelection).GetFields ().Where (f => f.FieldType == typeof (GameObject[])))
+				Console.WriteLine (row.Name + ": " + string.Join (", ", ((GameObject[]) row.GetValue (levels)).Where (o => o.activeSelf)
+					.Select (o => o.name + (o.GetComponent<Image> ().color.Equals (Color.yellow) ? " (yellow)" : ""))));
+		foreach (var text in Object.FindObjectsOfType<Text> ().Where (t => t.enabled))
 			Console.WriteLine (text.gameObject.name + ": " + text.text);
 		foreach (var slider in Object.FindObjectsOfType<Slider> ())
 			Console.WriteLine (slider.gameObject.name + ": " + slider.value);
