@@ -176,7 +176,7 @@ public class GameManager : MonoBehaviour
 		if(LevelSelection.LevelSelected == 11)
 		{
 			player.transform.position = PlayerSpawnPoint[0].transform.position;
-			player.transform.position = PlayerSpawnPoint[0].transform.position;
+			player.transform.rotation = PlayerSpawnPoint[0].transform.rotation;
 			foreach(WeaponBehavior w in guns)
 			{
 				for(int i = 0; i < guns.Length; i++)
@@ -619,9 +619,9 @@ public class GameManager : MonoBehaviour
 			{
 				StartCoroutine("Over");
 			}
-			// This stays true on every later frame, so the unlock writes and Complete repeat each
-			// frame. AudioPlay keeps the sound to one play.
-			if (Timer > 1 && score >= GoalScore)
+			// This stays true on every later frame, so AudioPlay keeps the sound, the unlock writes
+			// and Complete to the first one.
+			if (Timer > 1 && score >= GoalScore && AudioPlay)
 			{
 				if(AudioPlay)
 				{
@@ -844,8 +844,9 @@ public class GameManager : MonoBehaviour
 		if(MenuManager.Endless)
 		{
 			// Endless has no goal or ammo limit. It ends only on time, and always as a session
-			// complete.
-			if (Timer <= 1 )
+			// complete. AudioPlay keeps it to the first frame, since the session panel doesn't stop
+			// time.
+			if (Timer <= 1 && AudioPlay)
 			{
 				StartCoroutine("SeessionComplete");
 				if((bool)GoogleAnalytics.instance)
@@ -1007,17 +1008,13 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Adds one arrow to every gun. The outer loop repeats the inner one, so the amount per call
-	/// depends on how many guns there are.
+	/// Adds one arrow to every gun.
 	/// </summary>
 	public void ArrowAdded()
 	{
 		foreach(WeaponBehavior w in guns)
 		{
-			for(int i = 0; i < guns.Length; i++)
-			{
-				guns[i].ammo ++;
-			}
+			w.ammo ++;
 		}
 	}
 

@@ -425,9 +425,6 @@ public class LevelSelection : MonoBehaviour {
 			}
 			GetComponent<MenuManager>().Panel="Loadingpanel";
 			AdsManager.Instance.ShowInterstitial ();
-			// Case 21 plays the button sound a second time, on top of the one at the top of the
-			// method.
-			GetComponent<AudioSource>().PlayOneShot (ButtonPress,0.5f);
 			break;
 
 		case 22:

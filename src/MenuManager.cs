@@ -189,9 +189,9 @@ public class MenuManager : MonoBehaviour {
 				// Adds elapsed seconds to the fill, so an empty bar takes about one second to fill
 				// before GamePlay loads.
 				LoadingImage.fillAmount += Time.deltaTime;
-			} else {
+			} else if (!Endless) {
 				// Can run on several frames before the scene swaps, because fill stays at 1 or
-				// more.
+				// more. Arcade's load is already under way, from EndLess.
 				Application.LoadLevel ("GamePlay");
 			}
 			break;
@@ -253,8 +253,7 @@ public class MenuManager : MonoBehaviour {
 		// A level of 0 tells GamePlay that no stage level was picked.
 		LevelSelection.LevelSelected = 0;
 		EndlessNo = 1;  
-		// Starts the scene load right away. The loading panel only covers the wait, and its own
-		// LoadLevel may also fire if the bar fills first.
+		// Starts the scene load right away. The loading panel only covers the wait.
 		Application.LoadLevelAsync ("GamePlay");
 
 	}

@@ -101,7 +101,7 @@ public class LevelTests : Play
 		Assert.Equal (new[] { "LevelCompletePanel" }, Shown (game));
 		Assert.Equal (("YOUR SCORES : 30", "TIME REMAINING : 39"), (game.CScoreText.text, game.CTimeRemain.text));
 		Assert.Equal (0, Time.timeScale);
-		Assert.Equal (1, Printed ("sound: LevelCompleteSound"));
+		Assert.Equal ((1, 1), (Printed ("sound: LevelCompleteSound"), Printed ("analytics: Stage1 Level1Completed")));
 	}
 
 	[Theory]
@@ -115,6 +115,8 @@ public class LevelTests : Play
 		Assert.Equal ((1, 5), (PlayerPrefs.GetInt (unlock), MenuManager.Complete));
 		Assert.Equal ((id == 15, id == 45), (game.ReviewPanel.activeSelf, game.FinalLevel.activeSelf));
 		Assert.Equal (id == 15, game.CScoreText.enabled && game.CTimeRemain.enabled);
+		Run ("Menu");
+		Assert.Equal (new[] { "MenuPanel" }, Shown (Find<MenuManager> ()));
 	}
 
 	[Theory]
@@ -145,6 +147,7 @@ public class LevelTests : Play
 		Frames (100 * 60);
 		Assert.Equal (new[] { "SessionCompletePanel" }, Shown (game));
 		Assert.Equal (("YOUR SCORES : 25", "HIGH SCORE : 25"), (game.EScoreText.text, game.HighScoreText.text));
+		Assert.Equal (1, Printed ("analytics: Arcade stage  completed"));
 		Run ("NextSession");
 		game = Find<GameManager> ();
 		Assert.Equal (2, MenuManager.EndlessNo);
@@ -174,8 +177,9 @@ public class LevelTests : Play
 	{
 		MenuManager.Complete = 2;
 		var game = Level (23);
+		game.guns = new[] { game.WeaponFire, new GameObject ("Bow2").AddComponent<WeaponBehavior> () };
 		Run ("ArrowAdded", "more", "Rate");
-		Assert.Equal (11, game.WeaponFire.ammo);
+		Assert.Equal ((11, 1), (game.WeaponFire.ammo, game.guns[1].ammo));
 		Assert.Equal (1, Printed ("open https://play.google.com/store/apps/developer?id=Sample+Studio+Works"));
 		Assert.Equal (1, Printed ("open https://play.google.com/store/apps/details?id=com.samplestudio.realshooting.archery3d.free"));
 		Run ("Restart");
