@@ -623,11 +623,8 @@ public class GameManager : MonoBehaviour
 			// and Complete to the first one.
 			if (Timer > 1 && score >= GoalScore && AudioPlay)
 			{
-				if(AudioPlay)
-				{
-					GetComponent<AudioSource>().PlayOneShot(LevelCompleteSound, 0.7f);
-					AudioPlay = false;
-				}
+				GetComponent<AudioSource>().PlayOneShot(LevelCompleteSound, 0.7f);
+				AudioPlay = false;
 				print("Completed");
 				StartCoroutine("Complete");
 							
@@ -853,11 +850,8 @@ public class GameManager : MonoBehaviour
 				{
 					GoogleAnalytics.instance.LogScreen("Arcade stage  completed");
 				}
-				if (AudioPlay )
-				{
-					GetComponent<AudioSource>().PlayOneShot(LevelCompleteSound, 0.7f);
-					AudioPlay = false;
-				}
+				GetComponent<AudioSource>().PlayOneShot(LevelCompleteSound, 0.7f);
+				AudioPlay = false;
 			}
 		}
 		
