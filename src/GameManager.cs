@@ -636,7 +636,7 @@ public class GameManager : MonoBehaviour
 					PlayerPrefs.SetInt("S1Level2", 1);
 					PlayerPrefs.SetInt("S1LevelCompleted", 1);
 					
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage1 Level1Completed");
 					}
@@ -645,7 +645,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S1Level3", 1);
 					PlayerPrefs.SetInt("S1LevelCompleted", 2);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage1 Level2 completed");
 					}
@@ -655,7 +655,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S1Level4", 1);
 					PlayerPrefs.SetInt("S1LevelCompleted", 3);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage1 Level3 completed");
 					}
@@ -665,7 +665,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S1Level5", 1);
 					PlayerPrefs.SetInt("S1LevelCompleted", 4);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage1 Level4 completed");
 					}
@@ -675,7 +675,7 @@ public class GameManager : MonoBehaviour
 					PlayerPrefs.SetInt("S2unlock",1);
 					PlayerPrefs.SetFloat("SceneScrol", 0.697f);
 					
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage1 Level5 completed");
 					}
@@ -688,7 +688,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S2Level2", 1);
 					PlayerPrefs.SetInt("S2LevelCompleted", 1);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage2 Level1 completed");
 					}
@@ -697,7 +697,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S2Level3", 1);
 					PlayerPrefs.SetInt("S2LevelCompleted", 2);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage2 Level2 completed");
 					}
@@ -706,7 +706,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S2Level4", 1);
 					PlayerPrefs.SetInt("S2LevelCompleted", 3);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage2 Level3 completed");
 					}
@@ -715,7 +715,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S2Level5", 1);
 					PlayerPrefs.SetInt("S2LevelCompleted", 4);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage2 Level4 completed");
 					}
@@ -725,7 +725,7 @@ public class GameManager : MonoBehaviour
 					PlayerPrefs.SetInt("S3unlock",1);
 					PlayerPrefs.SetFloat("SceneScrol", 0.37f);
 					
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage2 Level5 completed");
 					}
@@ -739,7 +739,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S3Level2", 1);
 					PlayerPrefs.SetInt("S3LevelCompleted", 1);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage3 Level1 completed");
 					}
@@ -748,7 +748,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S3Level3", 1);
 					PlayerPrefs.SetInt("S3LevelCompleted", 2);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage3 Level2 completed");
 					}
@@ -757,7 +757,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S3Level4", 1);
 					PlayerPrefs.SetInt("S3LevelCompleted", 3);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage3 Level3 completed");
 					}
@@ -767,7 +767,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S3Level5", 1);
 					PlayerPrefs.SetInt("S3LevelCompleted", 4);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage3 Level4 completed");
 					}
@@ -777,7 +777,7 @@ public class GameManager : MonoBehaviour
 					PlayerPrefs.SetInt("S4unlock", 1);
 					PlayerPrefs.SetFloat("SceneScrol", 0.04500006f);
 					
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage3 Level5 completed");
 					}
@@ -789,7 +789,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S4Level2", 1);
 					PlayerPrefs.SetInt("S4LevelCompleted", 1);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage4 Level1 completed");
 					}
@@ -798,7 +798,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S4Level3", 1);
 					PlayerPrefs.SetInt("S4LevelCompleted", 2);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage4 Level2 completed");
 					}
@@ -807,7 +807,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S4Level4", 1);
 					PlayerPrefs.SetInt("S4LevelCompleted", 3);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage4 Level3 completed");
 					}
@@ -816,7 +816,7 @@ public class GameManager : MonoBehaviour
 				{
 					PlayerPrefs.SetInt("S4Level5", 1);
 					PlayerPrefs.SetInt("S4LevelCompleted", 4);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage4 Level4 completed");
 					}
@@ -824,7 +824,7 @@ public class GameManager : MonoBehaviour
 				if(LevelSelection.LevelSelected == 45)
 				{
 					PlayerPrefs.SetInt("S5unlock",1);
-					if((bool)GoogleAnalytics.instance)
+					if(GoogleAnalytics.instance)
 					{
 						GoogleAnalytics.instance.LogScreen("Stage4 Level5 completed");
 					}
@@ -846,7 +846,7 @@ public class GameManager : MonoBehaviour
 			if (Timer <= 1 && AudioPlay)
 			{
 				StartCoroutine("SeessionComplete");
-				if((bool)GoogleAnalytics.instance)
+				if(GoogleAnalytics.instance)
 				{
 					GoogleAnalytics.instance.LogScreen("Arcade stage  completed");
 				}
@@ -1071,7 +1071,7 @@ public class GameManager : MonoBehaviour
 		GetComponent<AudioSource>().PlayOneShot(ButtonPress, 0.5f);
 		Panel = "LoadingPanel";
 		
-		if((bool)GoogleAnalytics.instance)
+		if(GoogleAnalytics.instance)
 		{
 			GoogleAnalytics.instance.LogScreen("main menu loaded");
 		}
@@ -1100,28 +1100,28 @@ public class GameManager : MonoBehaviour
 		// Logs which stage is loading, from MenuManager.Complete. A value of 5 or 0 logs nothing.
 		if(MenuManager.Complete == 1)
 		{
-			if((bool)GoogleAnalytics.instance)
+			if(GoogleAnalytics.instance)
 			{
 				GoogleAnalytics.instance.LogScreen("Stage1 Loaded");
 			}
 		}
 		else if(MenuManager.Complete == 2)
 		{
-			if((bool)GoogleAnalytics.instance)
+			if(GoogleAnalytics.instance)
 			{
 				GoogleAnalytics.instance.LogScreen("Stage2 Loaded");
 			}
 		}
 		else if(MenuManager.Complete == 3)
 		{
-			if((bool)GoogleAnalytics.instance)
+			if(GoogleAnalytics.instance)
 			{
 				GoogleAnalytics.instance.LogScreen("Stage3 Loaded");
 			}
 		}
 		else if(MenuManager.Complete == 4)
 		{
-			if((bool)GoogleAnalytics.instance)
+			if(GoogleAnalytics.instance)
 			{
 				GoogleAnalytics.instance.LogScreen("Stage4 Loaded");
 				
