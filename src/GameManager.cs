@@ -996,9 +996,9 @@ public class GameManager : MonoBehaviour
 
 		// Minutes:seconds split. For example, Timer 75.4 gives 1 and 15, shown as "TIME:1:15".
 		// Seconds are not zero-padded.
-		float seconds = Mathf.Floor(Timer / 60);
-		float fraction = Mathf.RoundToInt(Timer % 60);
-		TimeText.text = "TIME:" + seconds + ":" + fraction;
+		float minutes = Mathf.Floor(Timer / 60);
+		float seconds = Mathf.RoundToInt(Timer % 60);
+		TimeText.text = "TIME:" + minutes + ":" + seconds;
 	}
 
 	/// <summary>
