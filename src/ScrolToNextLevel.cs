@@ -92,7 +92,7 @@ public class ScrolToNextLevel : MonoBehaviour
             {
                 Stage3.value = 0.3281749f;
             }
-            else if (S3LevelCompleted == 2f)
+            else if (S3LevelCompleted == 2)
             {
                 Stage3.value = 0.6668059f;
             }
