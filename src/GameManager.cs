@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour
 	public GameObject FireButton;
 	
 	/// <summary>
-	/// Set in Start and not read in the code shown.
+	/// Set in Start and never read.
 	/// </summary>
 	bool once;
 	/// <summary>

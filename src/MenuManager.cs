@@ -44,7 +44,7 @@ public class MenuManager : MonoBehaviour {
 	public GameObject RemoveadsButton;
 
 	/// <summary>
-	/// Declared but not used in the code shown.
+	/// Declared but never used.
 	/// </summary>
 	static Dictionary<string, int> bb;
 	static Dictionary<string, int> bc;
